@@ -29,7 +29,7 @@ public class controlGlobal : MonoBehaviour {
 	[HideInInspector] //TvShow escogido del nivel/sublevel
 	public string TVShow;
 	[HideInInspector] //Lista de niveles completados
-	public List<int> levelsSuperats;
+	public List<int> levelsSuperats = new List<int>();
 	[HideInInspector] //Videos vistos - XML
 	public int videosVistos;
 	private TextAsset textXMLLevel_URI;

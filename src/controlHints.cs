@@ -125,12 +125,10 @@ public class controlHints : MonoBehaviour
 								float yPos= emptyPlace.posY;
 								float escala= emptyPlace.escala;
 								letra.GetComponent<controlLletra>().setOrdre(emptyPlace.ordre);
-								// The vacated spot passed to AddLetterPlace takes this menu
-								// object's transform, not the tile's, and '#' marks it as holding
-								// no letter.
-								auxPlace.posX=this.transform.position.x;
-								auxPlace.posY=this.transform.position.y;
-								auxPlace.escala=this.transform.localScale.x;
+								// '#' marks the vacated spot as holding no letter.
+								auxPlace.posX=letra.transform.position.x;
+								auxPlace.posY=letra.transform.position.y;
+								auxPlace.escala=letra.transform.localScale.x;
 								auxPlace.lletra='#';
 								//Replace sol empty place with the letter
 								emptyPlace.lletra=letter;
@@ -201,9 +199,10 @@ public class controlHints : MonoBehaviour
 								float yPos= emptyPlace.posY;
 								float escala= emptyPlace.escala;
 								letra.GetComponent<controlLletra>().setOrdre(emptyPlace.ordre);
-								auxPlace.posX=this.transform.position.x;
-								auxPlace.posY=this.transform.position.y;
-								auxPlace.escala=this.transform.localScale.x;
+								auxPlace = new initGame.Coordenada();
+								auxPlace.posX=letra.transform.position.x;
+								auxPlace.posY=letra.transform.position.y;
+								auxPlace.escala=letra.transform.localScale.x;
 								auxPlace.lletra='#';
 								//Replace sol empty place with the letter
 								emptyPlace.lletra=letter;
