@@ -24,7 +24,8 @@ public class controlPaginacio : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (Input.GetKeyUp("escape"))
+        // Every sprite button holds this script: back_to_menu alone answers escape, one step a press
+        if (Input.GetKeyUp("escape") && name == "back_to_menu")
         {
             GameObject cua = GameObject.Find("alertBox");
             if (cua != null)
