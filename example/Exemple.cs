@@ -84,7 +84,7 @@ public static class Exemple {
 	}
 
 	//L'escena i cada objecte actiu que mostra alguna cosa
-	public static string Pantalla() {
+	static string Pantalla() {
 		StringBuilder pantalla = new StringBuilder("scene " + SceneManager.GetActiveScene().buildIndex + "\n");
 		foreach (KeyValuePair<string, GameObject> objecte in Objectes()) {
 			GameObject g = objecte.Value;
@@ -114,7 +114,7 @@ public static class Exemple {
 	}
 
 	//Cada objecte actiu amb el seu cami; [n] numera des d'1 els germans d'un mateix nom
-	public static IEnumerable<KeyValuePair<string, GameObject>> Objectes() {
+	static IEnumerable<KeyValuePair<string, GameObject>> Objectes() {
 		return Fills(Engine.Roots, string.Empty);
 	}
 

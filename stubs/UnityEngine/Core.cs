@@ -173,8 +173,6 @@ namespace UnityEngine
 			set => localPosition = parent == null ? value : value - parent.position;
 		}
 
-		public int childCount => children.Count;
-
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		/// <summary>A child, or a path of children, active or not.</summary>

@@ -83,15 +83,10 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.Analytics
 {
-	public enum AnalyticsResult { Ok }
-
 	public static class Analytics
 	{
-		public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
-		{
+		public static void CustomEvent(string customEventName, IDictionary<string, object> eventData) =>
 			Console.WriteLine("analytics: " + customEventName + string.Concat(eventData.Select(e => " " + e.Key + "=" + e.Value)));
-			return AnalyticsResult.Ok;
-		}
 	}
 }
 
