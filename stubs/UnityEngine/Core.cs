@@ -22,7 +22,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) => ((GameObject)original).Clone();
 
 		public static Object[] FindObjectsOfType(Type type) =>
-			Engine.All().Where(g => g.activeInHierarchy).SelectMany(g => g.components.Prepend<Object>(g)).Where(type.IsInstanceOfType).ToArray();
+			Engine.All().Where(g => g.activeInHierarchy && type.IsInstanceOfType(g)).ToArray();
 
 		public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
 	}
