@@ -4,7 +4,8 @@
  * a controlLletra. It then hides the menu, subtracts the cost and saves through controlGlobal,
  * while a balance below the cost only shows alertBox. Placing hints move a tile into a free answer
  * slot found by initGame, record its vacated spot, and ask initGame whether the answer is now
- * complete. Watching a rewarded video adds coins later through HandleShowResult.
+ * complete; they charge only when a tile was placed. Watching a rewarded video adds coins later
+ * through HandleShowResult.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -65,15 +66,15 @@ public class controlHints : MonoBehaviour
 			string restName = globals.TVShow;
 			// Each tile consumes one matching letter from restName, and a tile whose letter is
 			// already used up is hidden; for the title LOST and tiles L, O, O, X, one O and the X
-			// are hidden. Which duplicate survives depends on the order FindObjectsOfType returns,
-			// and tiles already in answer slots are matched too.
+			// are hidden. Which duplicate survives depends on the order FindObjectsOfType returns;
+			// tiles already in answer slots are matched too, but stay shown so they can go back.
 			foreach (GameObject letter in GameObject.FindObjectsOfType(typeof(GameObject))){
 				if(letter.name == "yellow(Clone)"){
 					solution = string.Empty + (char)letter.GetComponent<controlLletra> ().getLletra();
 					if(restName.Contains(solution)){
 						restName = ReplaceFirst(restName, solution, string.Empty);
 					}
-					else{
+					else if(letter.GetComponent<controlLletra> ().getPosicio()){
 						letter.SetActive(false);
 					}
 				}
@@ -153,8 +154,9 @@ public class controlHints : MonoBehaviour
 			//Just hide this component (Hints Object)
 			this.transform.gameObject.SetActive (false);
 
-			// The cost is taken whenever the balance suffices, even when no tile could be placed.
-			globals.Diners -= COST_ADD_RANDOM_LETTER;	
+			// The cost is taken only when a tile was placed.
+			if (deleted)
+				globals.Diners -= COST_ADD_RANDOM_LETTER;	
 			//Quan tanquem menu hints guardarem les monedes
 			globals.SaveData ();
 		} 
@@ -176,6 +178,7 @@ public class controlHints : MonoBehaviour
 		Debug.Log ("Solve Level");
 		char letter;
 		string searchAbles;
+		bool deleted = false;
 		List<int> positions = new List<int> ();
 		if (globals.Diners >= COST_SOLVE) {
 			Analytics.CustomEvent ("solveHint", new Dictionary<string, object> () {
@@ -217,6 +220,7 @@ public class controlHints : MonoBehaviour
 								{
 									controlGame.GetComponent<initGame>().NivellSuperat();
 								}
+								deleted=true;
 							}
 						}
 					}
@@ -226,7 +230,8 @@ public class controlHints : MonoBehaviour
 			//Just hide this component (Hints Object)
 			this.transform.gameObject.SetActive (false);
 
-			globals.Diners -= COST_SOLVE;	
+			if (deleted)
+				globals.Diners -= COST_SOLVE;	
 			//Quan tanquem menu hints guardarem les monedes
 			globals.SaveData ();
 		} 

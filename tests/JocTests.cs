@@ -151,14 +151,22 @@ public class JocTests {
 
 	[Fact]
 	public void CoinHintsChargeAndSave() {
+		Random.InitState(1);
 		Joc.Puzle(1, 1);
 		Joc.Globals.Diners = 110;
-		Exemple.Ordre("click 7 -4.5");
-		Exemple.Ordre("press removeExtraLetters");
-		Assert.Equal(4, Joc.Lletres().Count);
+		var llocs = Joc.AlTaulell().Select(g => g.transform.position).ToList();
 		Exemple.Ordre("click 7 -4.5");
 		Exemple.Ordre("press removeRandomLetter");
-		Assert.Equal(3, Joc.AlTaulell().Count);
+		Assert.Equal(6, Joc.AlTaulell().Count);
+		GameObject posada = Joc.Lletres().Single(g => !g.GetComponent<controlLletra>().getPosicio());
+		Joc.Toca(posada);
+		Assert.Contains(posada.transform.position, llocs);
+		//Una lletra de mes que era a la solucio no s'amaga
+		GameObject sobrant = Joc.AlTaulell().First(g => !"LOST".Contains((char)g.GetComponent<controlLletra>().getLletra()));
+		Joc.Toca(sobrant);
+		Exemple.Ordre("click 7 -4.5");
+		Exemple.Ordre("press removeExtraLetters");
+		Assert.Equal(5, Joc.Lletres().Count);
 		Exemple.Ordre("click 7 -4.5");
 		Exemple.Ordre("press solve");
 		Assert.True(Joc.Actiu("alertBox"));
