@@ -70,7 +70,7 @@ public class controlHints : MonoBehaviour
 			// tiles already in answer slots are matched too, but stay shown so they can go back.
 			foreach (GameObject letter in GameObject.FindObjectsOfType(typeof(GameObject))){
 				if(letter.name == "yellow(Clone)"){
-					solution = string.Empty + (char)letter.GetComponent<controlLletra> ().getLletra();
+					solution = string.Empty + letter.GetComponent<controlLletra> ().getLletra();
 					if(restName.Contains(solution)){
 						restName = ReplaceFirst(restName, solution, string.Empty);
 					}
@@ -115,7 +115,7 @@ public class controlHints : MonoBehaviour
 				if(!deleted && letra.name == "yellow(Clone)"){
 					//Check if the char is correct checking if exits in the cadena[ string that must contain all set in the right order]
 					if(letra.GetComponent<controlLletra> ().getPosicio()){
-						letter = (char)letra.GetComponent<controlLletra> ().getLletra();
+						letter = letra.GetComponent<controlLletra> ().getLletra();
 					
 						if (searchAbles.Contains (string.Empty+letter)) {
 							//Fem el getEspaiBuit i si exiteix fem el setSolutionPlace i el moviment de la lletra i el "Lock".
@@ -192,7 +192,7 @@ public class controlHints : MonoBehaviour
 			foreach (GameObject letra in GameObject.FindObjectsOfType(typeof(GameObject))){
 				if(letra.name == "yellow(Clone)"){
 					if(letra.GetComponent<controlLletra> ().getPosicio()){
-						letter = (char)letra.GetComponent<controlLletra> ().getLletra();
+						letter = letra.GetComponent<controlLletra> ().getLletra();
 						if (searchAbles.Contains (string.Empty+letter)) {
 							//Fem el getEspaiBuit i si exiteix fem el setSolutionPlace i el moviment de la lletra i el "Lock".
 							positions=getAllCharPositions(searchAbles, letter);

@@ -87,7 +87,7 @@ public class controlLletra : MonoBehaviour {
     {
         lletra = inLletra;
     }
-    public float getLletra()
+    public char getLletra()
     {
         return lletra;
     }
@@ -95,7 +95,7 @@ public class controlLletra : MonoBehaviour {
     {
         ordre = inOrdre;
     }
-    public float getOrdre()
+    public int getOrdre()
     {
         return ordre;
     }

@@ -162,7 +162,7 @@ public class JocTests {
 		Joc.Toca(posada);
 		Assert.Contains(posada.transform.position, llocs);
 		//Una lletra de mes que era a la solucio no s'amaga
-		GameObject sobrant = Joc.AlTaulell().First(g => !"LOST".Contains((char)g.GetComponent<controlLletra>().getLletra()));
+		GameObject sobrant = Joc.AlTaulell().First(g => !"LOST".Contains(g.GetComponent<controlLletra>().getLletra()));
 		Joc.Toca(sobrant);
 		Exemple.Ordre("click 7 -4.5");
 		Exemple.Ordre("press removeExtraLetters");
