@@ -14,7 +14,6 @@ public class controlSublevel : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        string nom_nivell;
         int k =1;   // index pel sublevel
         int id_level;
         List<string> ListImatges = new List<string>();
@@ -23,7 +22,6 @@ public class controlSublevel : MonoBehaviour {
         
         globals = GameObject.Find("BasicGlobalVariable").GetComponent<controlGlobal>();
         id_level=globals.level;
-        nom_nivell=GameObject.Find("txtLevel").GetComponent<Text>().text;
         GameObject.Find("txtLevel").GetComponent<Text>().text = globals.getLevelName(globals.level);//amb aixo canvio el text del tt
         gridLayoutGroup=GameObject.Find("GraellaButons").GetComponent<GridLayoutGroup>();
         cuadro = GameObject.Find("cuadro");
@@ -33,7 +31,7 @@ public class controlSublevel : MonoBehaviour {
             GameObject cuadros;
             Sprite spriteFrase = Resources.Load<Sprite>("Levels/" + nomImatge);
             cuadros = Instantiate(cuadro) as GameObject;
-            cuadros.transform.SetParent((gridLayoutGroup).transform);
+            cuadros.transform.SetParent(gridLayoutGroup.transform);
             cuadros.transform.Find("Image").GetComponent<Image>().sprite = spriteFrase;
             cuadros.transform.Find("Image").GetComponent<controlSelectSubLevel>().sublevel = k;
             if (globals.isSublevelSuperat(id_level*100+k))//nivell+sublevel
