@@ -96,8 +96,8 @@ public class controlGlobal : MonoBehaviour {
 	//Una vez el XML se ha inicializado
 	public int LastLevel(){
 		int lastLevel = 0;
-		XmlNodeList xmlNodeLanguageLevel = levelsXML.SelectNodes("//Levels/Level");
-		lastLevel = xmlNodeLanguageLevel.Count;
+		XmlNodeList xmlNodeLevels = levelsXML.SelectNodes("//Levels/Level");
+		lastLevel = xmlNodeLevels.Count;
 		return lastLevel;
 	}
 
@@ -130,7 +130,7 @@ public class controlGlobal : MonoBehaviour {
 	}
 
 	public int LevelUnlocked(){
-		XmlNodeList xmlNodeLanguageLevel = levelsXML.SelectNodes("//Levels/Level");
+		XmlNodeList xmlNodeLevels = levelsXML.SelectNodes("//Levels/Level");
 		int unlockLevel;
 		int id;
 		int unlock = 0;
@@ -139,7 +139,7 @@ public class controlGlobal : MonoBehaviour {
 		// Keeps the id of the last Level whose unlock threshold equals the number of solved
 		// puzzles exactly; with thresholds 0, 5 and 10 and 7 solved, no level matches and 0 is
 		// returned.
-		foreach (XmlNode node in xmlNodeLanguageLevel) {
+		foreach (XmlNode node in xmlNodeLevels) {
 			Int32.TryParse(node.Attributes["id"].Value, out id);
 			Int32.TryParse(node.Attributes["unlock"].Value, out unlockLevel);
 			if(unlockLevel - levelsjugats==0){
@@ -201,10 +201,10 @@ public class controlGlobal : MonoBehaviour {
 		List<LevelItem> levelsInfoList = new List<LevelItem> ();
 		int idNewLevel;
 		int unlockLevel;
-		XmlNodeList xmlNodeLanguageLevel = levelsXML.SelectNodes("//Levels/Level");
+		XmlNodeList xmlNodeLevels = levelsXML.SelectNodes("//Levels/Level");
 		//Levels unlocked
 		int levelsjugats = levelsSuperats.Count;
-		foreach (XmlNode node in xmlNodeLanguageLevel) {
+		foreach (XmlNode node in xmlNodeLevels) {
 			LevelItem nouItem = new LevelItem ();
 			Int32.TryParse(node.Attributes["id"].Value, out idNewLevel);
 			Int32.TryParse(node.Attributes["unlock"].Value, out unlockLevel);
